@@ -22,7 +22,7 @@ internal sealed class MessageDialog : Form
 
         // The title is taken from Settings both here and in SetMessage, so it follows any change
         // to Settings.Title.
-        this.Text = Settings.Title;
+        this.Text = Settings.Title();
     }
 
     private void OnOkClick(object sender, EventArgs e)
@@ -33,12 +33,12 @@ internal sealed class MessageDialog : Form
     internal void SetMessage(string message)
     {
         this.MessageLabel.Text = message;
-        this.Text = Settings.Title;
+        this.Text = Settings.Title();
     }
 
     private void MessageDialog_Load(object sender, EventArgs e)
     {
-        this.Icon = Settings.AppIcon;
+        this.Icon = Settings.AppIcon();
         // The icon is shown only when Settings supplies one.
         this.ShowIcon = this.Icon != null;
         // TopMost and BringToFront keep the dialog above the host application window.

@@ -19,4 +19,9 @@ internal sealed partial class MissingFilesException : Exception
     {
         SetFiles(missing);
     }
+
+    private void SetFiles(FileInfo[] value)
+    {
+        files = value;
+    }
 }
