@@ -1,0 +1,86 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Reads and closes the modal dialogs that the code under test opens.
+/// </summary>
+internal static class Dialogs
+{
+    /// <summary>
+    /// Runs action on this thread; each dialog it opens goes to the next answer, then closes. The
+    /// forms seen are returned, so a test can also tell that none opened.
+    /// </summary>
+    internal static List<Form> Answer(Action action, params Action<Form>[] answers)
+    {
+        List<Form> seen = new List<Form>();
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        timer.Interval = 50;
+        timer.Tick += (sender, e) =>
+        {
+            Form form = Newest(seen);
+            if (form == null)
+                return;
+            seen.Add(form);
+            if (seen.Count <= answers.Length)
+                answers[seen.Count - 1](form);
+            if (!form.IsDisposed)
+                form.Close();
+        };
+        timer.Start();
+        try
+        {
+            action();
+        }
+        finally
+        {
+            timer.Dispose();
+        }
+        return seen;
+    }
+
+    /// <summary>
+    /// Waits for a dialog that another thread opens, and gives it to answer on its own thread.
+    /// </summary>
+    internal static Form AnswerOther(Action<Form> answer)
+    {
+        Form form = null;
+        for (int i = 0; i < 200 && form == null; i++)
+        {
+            Thread.Sleep(50);
+            form = Newest(new List<Form>());
+        }
+        Assert.NotNull(form);
+        form.Invoke((Action)(() =>
+        {
+            answer(form);
+            form.Close();
+        }));
+        return form;
+    }
+
+    /// <summary>
+    /// The text of a message box: Mono's message box form keeps it in a private field.
+    /// </summary>
+    internal static string MessageText(Form form)
+    {
+        FieldInfo field = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+        return (string)field.GetValue(form);
+    }
+
+    private static Form Newest(List<Form> seen)
+    {
+        Form newest = null;
+        foreach (Form form in Application.OpenForms)
+        {
+            if (form.Visible && !seen.Contains(form))
+                newest = form;
+        }
+        return newest;
+    }
+}
