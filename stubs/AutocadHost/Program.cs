@@ -22,7 +22,9 @@ internal static class Program
         Run(application.Initialize);
         Run(RibbonServices.CreateRibbonPaletteSet);
 
-        foreach (RibbonTab tab in RibbonServices.RibbonPaletteSet.RibbonControl.Tabs)
+        RibbonControl ribbon = RibbonServices.RibbonPaletteSet.RibbonControl;
+        Console.WriteLine("Ribbon: " + ribbon.Tabs.Count + " tab(s)");
+        foreach (RibbonTab tab in ribbon.Tabs)
         {
             Console.WriteLine("Tab " + tab.Id + ": " + tab.Title);
             foreach (RibbonPanel panel in tab.Panels)
