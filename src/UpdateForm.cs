@@ -231,12 +231,14 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
 		   {
 			   m_versionInfo              = new UpdateInfo();   
 			   m_versionInfo.ErrorCode    = -911;
+			   m_versionInfo.LatestVersion = string.Empty;
 		   }
 	   }
 	   else
 	   {
 		   m_versionInfo = new UpdateInfo();
 		   m_versionInfo.ErrorCode = -911;
+		   m_versionInfo.LatestVersion = string.Empty;
 	   }
 	   if(m_versionInfo.Title != null)
 		   m_versionInfo.Title       = m_versionInfo.Title.Replace(ResourceStrings.LookupString(1186689316),ResourceStrings.LookupString(1186689309));
