@@ -165,8 +165,8 @@ internal sealed class UpdateDownloader
 
     private void UpdateEventHandler(object sender, AsyncCompletedEventArgs e)
     {
-        // The download has finished, so the worker thread that started it has nothing left to do.
-        this.m_thread.Abort();
+        // The worker thread ends by itself once it has started the download; aborting it could
+        // land in CheckString's try and show the abort as an error.
         Thread.Sleep(10);
         this.ReadXML();
         Thread.Sleep(10);
