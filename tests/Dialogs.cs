@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -14,11 +15,12 @@ internal static class Dialogs
 {
     /// <summary>
     /// Runs action on this thread; each dialog it opens goes to the next answer, then closes. The
-    /// forms seen are returned, so a test can also tell that none opened.
+    /// forms it opened are returned, so a test can also tell that none opened.
     /// </summary>
     internal static List<Form> Answer(Action action, params Action<Form>[] answers)
     {
-        List<Form> seen = new List<Form>();
+        List<Form> opened = new List<Form>();
+        List<Form> seen = new List<Form>(Application.OpenForms.Cast<Form>());
         System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
         timer.Interval = 50;
         timer.Tick += (sender, e) =>
@@ -27,10 +29,10 @@ internal static class Dialogs
             if (form == null)
                 return;
             seen.Add(form);
-            if (seen.Count <= answers.Length)
-                answers[seen.Count - 1](form);
-            if (!form.IsDisposed)
-                form.Close();
+            opened.Add(form);
+            if (opened.Count <= answers.Length)
+                answers[opened.Count - 1](form);
+            form.Close();
         };
         timer.Start();
         try
@@ -41,7 +43,7 @@ internal static class Dialogs
         {
             timer.Dispose();
         }
-        return seen;
+        return opened;
     }
 
     /// <summary>

@@ -19,6 +19,7 @@ public class UpdateTests : IDisposable
     public void Dispose()
     {
         File.Delete(updateFile);
+        UpdateRulesTests.DeleteProductKey(code);
     }
 
     private void Offer(string version)
