@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -52,11 +53,7 @@ internal static class Dialogs
     internal static Form AnswerOther(Action<Form> answer)
     {
         Form form = null;
-        for (int i = 0; i < 200 && form == null; i++)
-        {
-            Thread.Sleep(50);
-            form = Newest(new List<Form>());
-        }
+        WaitFor(() => (form = Newest(new List<Form>())) != null);
         Assert.NotNull(form);
         form.Invoke((Action)(() =>
         {
@@ -64,6 +61,37 @@ internal static class Dialogs
             form.Close();
         }));
         return form;
+    }
+
+    /// <summary>
+    /// Waits up to ten seconds for condition, handling this thread's window messages meanwhile.
+    /// </summary>
+    internal static void WaitFor(Func<bool> condition)
+    {
+        for (int i = 0; i < 200 && !condition(); i++)
+        {
+            Application.DoEvents();
+            Thread.Sleep(50);
+        }
+    }
+
+    /// <summary>
+    /// What action writes to the console, where the host stand-in's command line goes.
+    /// </summary>
+    internal static string ConsoleOutput(Action action)
+    {
+        TextWriter console = Console.Out;
+        StringWriter output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using System.Windows.Forms;
 using Autodesk.Windows;
 using Xunit;
@@ -52,8 +51,7 @@ public class RibbonCommandTests
 
         new RibbonCommand(Kind(1186689950, script)).Execute(new RibbonItem());
 
-        for (int i = 0; i < 100 && !File.Exists(mark); i++)
-            Thread.Sleep(50);
+        Dialogs.WaitFor(() => File.Exists(mark));
         Assert.True(File.Exists(mark));
         Directory.Delete(folder, true);
     }
@@ -80,20 +78,13 @@ public class RibbonCommandTests
     public void CommandKindSendsOnlyPrefixedCommandsToTheDrawingEndedByASpace()
     {
         string command = ResourceStrings.LookupString(1186690046) + "LIJN";
-        TextWriter console = Console.Out;
-        StringWriter output = new StringWriter();
-        Console.SetOut(output);
-        try
+        string output = Dialogs.ConsoleOutput(() =>
         {
             new RibbonCommand(Kind(1186689920, command)).Execute(new RibbonItem());
             new RibbonCommand(Kind(1186689920, "LIJN2")).Execute(new RibbonItem());
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
+        });
 
-        Assert.Equal("Command: " + command + " " + Environment.NewLine, output.ToString());
+        Assert.Equal("Command: " + command + " " + Environment.NewLine, output);
     }
 
     [Fact]

@@ -27,12 +27,6 @@ public class UpdateTests : IDisposable
         File.WriteAllText(updateFile, "ReleaseName,Test,//ReleaseMonth," + version + ",//ReleaseYear,0");
     }
 
-    private static void WaitFor(Func<bool> condition)
-    {
-        for (int i = 0; i < 100 && !condition(); i++)
-            Thread.Sleep(50);
-    }
-
     private static string Notice(bool fromPalette)
     {
         string text = null;
@@ -57,7 +51,7 @@ public class UpdateTests : IDisposable
 
         Assert.Contains("1.0.0.0", message);
         Assert.Contains("2.1.0.0", message);
-        WaitFor(() => RegistryStore.ReadSecondarySetting() == "2.1.0.0");
+        Dialogs.WaitFor(() => RegistryStore.ReadSecondarySetting() == "2.1.0.0");
         Assert.Equal("2.1.0.0", RegistryStore.ReadSecondarySetting());
 
         Settings.ShowReport(code, false);
@@ -89,11 +83,7 @@ public class UpdateTests : IDisposable
         Dialogs.Answer(() => screen.ShowDialog(), form =>
         {
             Control label = form.Controls.Find(ResourceStrings.LookupString(1186686393), true)[0];
-            for (int i = 0; i < 100 && label.Text.Length == 0; i++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(50);
-            }
+            Dialogs.WaitFor(() => label.Text.Length > 0);
             status = label.Text;
             updateEnabled = form.Controls.Find(ResourceStrings.LookupString(1186686027), true)[0].Enabled;
         });
