@@ -50,7 +50,7 @@ internal static class Dialogs
     /// <summary>
     /// Waits for a dialog that another thread opens, and gives it to answer on its own thread.
     /// </summary>
-    internal static Form AnswerOther(Action<Form> answer)
+    internal static void AnswerOther(Action<Form> answer)
     {
         Form form = null;
         WaitFor(() => (form = Newest(new List<Form>())) != null);
@@ -60,7 +60,6 @@ internal static class Dialogs
             answer(form);
             form.Close();
         }));
-        return form;
     }
 
     /// <summary>

@@ -27,10 +27,10 @@ public class UpdateTests : IDisposable
         File.WriteAllText(updateFile, "ReleaseName,Test,//ReleaseMonth," + version + ",//ReleaseYear,0");
     }
 
-    private static string Notice(bool fromPalette)
+    private static string PaletteNotice()
     {
         string text = null;
-        Settings.ShowReport(Settings.ProductCode(), fromPalette);
+        Settings.ShowReport(Settings.ProductCode(), true);
         Dialogs.AnswerOther(form => text = Assert.IsType<MessageDialog>(form).MessageLabel.Text);
         return text;
     }
@@ -63,10 +63,10 @@ public class UpdateTests : IDisposable
     public void CheckFromThePaletteTellsWhenThereIsNoInformationOrNothingNewer()
     {
         File.WriteAllText(updateFile, string.Empty);
-        Assert.Equal(ResourceStrings.LookupString(1186686803), Notice(true));
+        Assert.Equal(ResourceStrings.LookupString(1186686803), PaletteNotice());
 
         Offer("1.0.0.0");
-        Assert.Equal(ResourceStrings.LookupString(1186686184), Notice(true));
+        Assert.Equal(ResourceStrings.LookupString(1186686184), PaletteNotice());
     }
 
     [Fact]
