@@ -48,7 +48,8 @@ internal sealed class AddinUpdater
         // Returns null when the embedded resource is absent, which leaves the settings icon null.
         Stream stream = assembly.GetManifestResourceStream(ResourceStrings.LookupString(1186692896));
         if (stream != null)
-            icon = new Icon(stream);
+            using (stream)
+                icon = new Icon(stream);
         return icon;
     }
 

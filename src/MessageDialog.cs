@@ -40,7 +40,7 @@ internal sealed class MessageDialog : Form
     {
         this.Icon = Settings.AppIcon();
         // The icon is shown only when Settings supplies one.
-        this.ShowIcon = this.Icon != null;
+        this.ShowIcon = Settings.AppIcon() != null;
         // TopMost and BringToFront keep the dialog above the host application window.
         this.TopMost = true;
         this.BringToFront();

@@ -9,6 +9,9 @@ internal sealed class MessageDialog2 : System.Windows.Forms.Form
  
    
    private bool useNonModalForm =true;
+   // The check box's own state, shown as the designer lays it out: until the form is shown, its
+   // Visible reads false whatever this is.
+   private bool checkBoxShown =true;
    private System.ComponentModel.Container components = null;
    private System.Windows.Forms.Label messageText;
    private System.Windows.Forms.Button cancelButton;
@@ -53,7 +56,7 @@ internal sealed class MessageDialog2 : System.Windows.Forms.Form
       this.BringToFront();
       Icon = Settings.AppIcon();
       optionCheckBox.Text = ResourceStrings.LookupString(1186686342);
-     if(useNonModalForm != optionCheckBox.Visible)
+     if(useNonModalForm != checkBoxShown)
       {
          if(useNonModalForm)
          {
@@ -64,6 +67,7 @@ internal sealed class MessageDialog2 : System.Windows.Forms.Form
             this.Height -= optionCheckBox.Height;
          }
          optionCheckBox.Visible = useNonModalForm;
+         checkBoxShown = useNonModalForm;
       }
    }
       

@@ -33,10 +33,11 @@ internal sealed class RegistryStore
 
     internal static void WritePrimarySetting(string value)
     {
-        // Opened keys are never closed, so each read or write leaves a handle until it is
-        // collected.
-        RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath);
-        key.SetValue(ResourceStrings.LookupString(1186685819), value);
+        // The key is closed once written. Keys opened for reading are left to be collected: under
+        // Mono a key loses its values when another key on the same path closes, and
+        // ReadSecondarySetting reads the primary setting while its own key is open.
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath))
+            key.SetValue(ResourceStrings.LookupString(1186685819), value);
     }
 
     /// <summary>
@@ -53,8 +54,8 @@ internal sealed class RegistryStore
 
     internal static void WriteSecondarySetting(string value)
     {
-        RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath);
-        key.SetValue(ResourceStrings.LookupString(1186685800), value);
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath))
+            key.SetValue(ResourceStrings.LookupString(1186685800), value);
     }
 
     /// <summary>
@@ -71,8 +72,8 @@ internal sealed class RegistryStore
 
     internal static void WriteTertiarySetting(string value)
     {
-        RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath);
-        key.SetValue(ResourceStrings.LookupString(1186685776), value);
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath))
+            key.SetValue(ResourceStrings.LookupString(1186685776), value);
     }
 
     internal static string ReadBackupSetting()
@@ -85,8 +86,8 @@ internal sealed class RegistryStore
 
     internal static void WriteBackupSetting(string value)
     {
-        RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath);
-        key.SetValue(ResourceStrings.LookupString(1186685119), value);
+        using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath))
+            key.SetValue(ResourceStrings.LookupString(1186685119), value);
     }
 
     /// <summary>

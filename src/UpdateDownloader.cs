@@ -20,7 +20,8 @@ internal sealed class UpdateDownloader
     }
 
     /// <summary>
-    /// Fields parsed from the downloaded update file; StatusCode -911 marks an empty download.
+    /// Fields parsed from the downloaded update file; StatusCode -911 marks an empty or failed
+    /// download.
     /// </summary>
     private struct UpdateInfo
     {
@@ -127,7 +128,7 @@ internal sealed class UpdateDownloader
         else if (this.arrVCD.IsForced)
         {
             MessageDialog messageDialog = new MessageDialog();
-            // -911 is set by ReadXML when the downloaded file was empty.
+            // -911 is set when the downloaded file was empty or the download failed.
             if (this.arrpcX.StatusCode == -911)
                 messageDialog.MessageLabel.Text = ResourceStrings.LookupString(1186686803);
             else
@@ -168,7 +169,15 @@ internal sealed class UpdateDownloader
         // The worker thread ends by itself once it has started the download; aborting it could
         // land in CheckString's try and show the abort as an error.
         Thread.Sleep(10);
-        this.ReadXML();
+        this.wc.Dispose();
+        // A failed download may leave part of a file: it gives no information, like an empty one.
+        if (e.Error == null)
+            this.ReadXML();
+        else
+        {
+            this.arrpcX = new UpdateInfo();
+            this.arrpcX.StatusCode = -911;
+        }
         Thread.Sleep(10);
         // The downloaded file is only scratch space and is removed once its contents are parsed.
         if (File.Exists(this.arrVCD.LocalPath))

@@ -98,6 +98,7 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
 	   button_cancel.Text = ResourceStrings.LookupString(1186686692);
 	   button_update.Text = ResourceStrings.LookupString(1186686673);  
 
+	   this.m_Client.Dispose();
 	   this.m_Client = new System.Net.WebClient();
 
 	   // Create event handlers for this object
@@ -140,6 +141,9 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
 						
 	   update_progress.Value = 0;			
 	   string tempffileName = m_fileDownloadInfo.LocalPath;
+	   // A failed download may leave part of a file: it gives no information, like a missing one.
+	   if(e.Error != null)
+		   File.Delete(tempffileName);
 	   parse_verinfofile();
 		
 	   show_verinfo();
@@ -315,6 +319,8 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
    private void button_cancel_Click(object sender, System.EventArgs e)
    {
 	   this.m_cancelDownload =true;
+	   // A download that sends no more progress ends the wait through its completion.
+	   this.m_Client.CancelAsync();
        Cursor            = Cursors.WaitCursor;
 
 		   while(!canBreak)
@@ -329,6 +335,7 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
 
    private void button_update_Click(object sender, System.EventArgs e)
    {
+	   this.m_Client.Dispose();
 	   this.m_Client             = new System.Net.WebClient();
 	   this.m_cancelDownload     = false;
 	   canBreak                  = false;
@@ -348,9 +355,15 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
    }
    private void HelperDownloaded(object sender, System.ComponentModel.AsyncCompletedEventArgs e)
    {
-	   
+	   canBreak = true;
 	   if(m_cancelDownload)
 	   {
+		   return;
+	   }
+	   // A failed download, or what part of it arrived, is not started; the screen says why.
+	   if(e.Error != null)
+	   {
+		   status_label.Text = e.Error.Message;
 		   return;
 	   }
 	   Process.Start(m_fileDownloadInfo.LocalPath);
@@ -358,10 +371,14 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
 	   Dispose(true);
 	   
 	   int lHndl = getHelperHandle(programtitle);
-	   while(lHndl>0)
+	   // A window that is slow to close, or ignores the request, is asked again 100 ms later, for
+	   // at most five seconds.
+	   int tries = 0;
+	   while(lHndl>0 && tries++ < 50)
 	   {
 		   int CrtmCmd = 0x10; //close
 		   SendMessage(lHndl,0x10,0,0);
+		   Thread.Sleep(100);
 		   lHndl = getHelperHandle(programtitle);
 	   }
    }
@@ -435,6 +452,7 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
 		   {
 			   components.Dispose();
 		   }
+		   m_Client.Dispose();
 	   }
 	   base.Dispose( disposing );
    }

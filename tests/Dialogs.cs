@@ -60,6 +60,8 @@ internal static class Dialogs
             answer(form);
             form.Close();
         }));
+        // The next dialog is told apart from this one only once this one is gone.
+        WaitFor(() => !form.Visible);
     }
 
     /// <summary>

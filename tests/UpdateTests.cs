@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -25,6 +28,29 @@ public class UpdateTests : IDisposable
     private void Offer(string version)
     {
         File.WriteAllText(updateFile, "ReleaseName,Test,//ReleaseMonth," + version + ",//ReleaseYear,0");
+    }
+
+    /// <summary>
+    /// Serves one request on this machine with the start of a file, then breaks off the download.
+    /// </summary>
+    private static string BrokenDownload(string start)
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Thread server = new Thread(() =>
+        {
+            using (TcpClient client = listener.AcceptTcpClient())
+            {
+                NetworkStream stream = client.GetStream();
+                stream.Read(new byte[4096], 0, 4096);
+                byte[] reply = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nTransfer-Encoding: chunked\r\n\r\n" + start.Length.ToString("x") + "\r\n" + start + "\r\n100\r\n");
+                stream.Write(reply, 0, reply.Length);
+            }
+            listener.Stop();
+        });
+        server.IsBackground = true;
+        server.Start();
+        return "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port + "/";
     }
 
     private static string PaletteNotice()
@@ -57,6 +83,12 @@ public class UpdateTests : IDisposable
         Settings.ShowReport(code, false);
         Thread.Sleep(1000);
         Assert.Empty(Application.OpenForms);
+
+        // From the palette the offer has no box to tick.
+        bool tickBoxShown = true;
+        Settings.ShowReport(code, true);
+        Dialogs.AnswerOther(form => tickBoxShown = ((MessageDialog2)form).optionCheckBox.Visible);
+        Assert.False(tickBoxShown);
     }
 
     [Fact]
@@ -67,12 +99,26 @@ public class UpdateTests : IDisposable
 
         Offer("1.0.0.0");
         Assert.Equal(ResourceStrings.LookupString(1186686184), PaletteNotice());
+
+        // A download that breaks off gives no information, whatever its first part said.
+        Settings.UpdateUrl(BrokenDownload("ReleaseName,Test,//ReleaseMonth,1.0.0.0,//"));
+        Assert.Equal(ResourceStrings.LookupString(1186686803), PaletteNotice());
     }
 
     [Fact]
-    public void UpdateScreenOnAnEmptyUpdateFileShowsNoInformationAndNoUpdate()
+    public void UpdateScreenOnAnEmptyUpdateFileOrABrokenDownloadShowsNoInformationAndNoUpdate()
     {
         File.WriteAllText(updateFile, string.Empty);
+        AssertScreenShowsNoInformationAndNoUpdate();
+
+        // The start of an update file that offers 0.5 over the installed 0.1.
+        Settings.DefaultRegistryValue("0.1.0.0");
+        Settings.UpdateUrl(BrokenDownload(ResourceStrings.LookupString(1186686638) + ResourceStrings.LookupString(1186692481) + ".5"));
+        AssertScreenShowsNoInformationAndNoUpdate();
+    }
+
+    private void AssertScreenShowsNoInformationAndNoUpdate()
+    {
         string status = null;
         bool updateEnabled = true;
 
@@ -93,5 +139,44 @@ public class UpdateTests : IDisposable
         Assert.False(updateEnabled);
         // The screen downloads into a folder that it names after the product.
         Directory.Delete(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + ResourceStrings.LookupString(1186686598) + Settings.ProductName() + ResourceStrings.LookupString(1186686659), true);
+    }
+
+    [Fact]
+    public void UpdateScreenShowsAFailedUpdateDownloadAndCancelThenClosesIt()
+    {
+        // The update file offers 0.5 over the installed 0.1. The hidden separator's placeholder
+        // stays before each value, so the download address is one that no client serves.
+        Settings.DefaultRegistryValue("0.1.0.0");
+        string value = ResourceStrings.LookupString(1186692481);
+        File.WriteAllText(updateFile, ResourceStrings.LookupString(1186686638) + value + ".5" + ResourceStrings.LookupString(1186689309) + ResourceStrings.LookupString(1186691488) + value + "x/missing");
+        // Mono hands what the downloads report to the thread that made the first form: this one,
+        // while it waits. The screen is shown on a thread of its own, so a Cancel that never
+        // returns fails the test instead of holding it.
+        UpdateForm screen = new UpdateForm(code, "False");
+        Thread screenThread = new Thread(() =>
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            screen.ShowDialog();
+        });
+        screenThread.IsBackground = true;
+        screenThread.Start();
+        Control status = screen.Controls.Find(ResourceStrings.LookupString(1186686393), true)[0];
+        Button update = (Button)screen.Controls.Find(ResourceStrings.LookupString(1186686027), true)[0];
+        Button cancel = (Button)screen.Controls.Find(ResourceStrings.LookupString(1186686373), true)[0];
+        Dialogs.WaitFor(() => status.Text.Length > 0);
+        string offer = status.Text;
+
+        screen.Invoke((Action)update.PerformClick);
+        Dialogs.WaitFor(() => status.Text != offer);
+        string failure = status.Text;
+        screen.BeginInvoke((Action)cancel.PerformClick);
+        Dialogs.WaitFor(() => !screenThread.IsAlive);
+
+        string folder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + ResourceStrings.LookupString(1186686598) + Settings.ProductName() + ResourceStrings.LookupString(1186686659);
+        File.Delete(Path.GetDirectoryName(folder + ResourceStrings.LookupString(1186686524)) + ResourceStrings.LookupString(1186690750) + "missing");
+        Directory.Delete(folder, true);
+        Assert.Equal(ResourceStrings.LookupString(1186686966), offer);
+        Assert.NotEqual(offer, failure);
+        Assert.False(screenThread.IsAlive);
     }
 }
