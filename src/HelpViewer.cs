@@ -53,7 +53,7 @@ internal sealed class HelpViewer
             isr.Close();
         }
         // splits de tekst in regels
-        string[] regels = tekst.Split(new string[] { "\n" }, StringSplitOptions.None);
+        string[] regels = tekst.Split(new string[] { "\r\n", "\n" }, StringSplitOptions.None);
 
         // verzamel de var-regels (bestandsnamen)
         List<string> bestandsnamen = new List<string>();
@@ -63,8 +63,6 @@ internal sealed class HelpViewer
         int index = 0;
         for (; index < regels.Length && regels[index] != "|var"; ++index) { }
         ++index;
-        // Lines are split on "\n" only, so a file with "\r\n" keeps a trailing "\r" on each line
-        // and then never matches "|var" exactly.
         for (; index < regels.Length && !regels[index].StartsWith("le"); ++index)
             if (!regels[index].StartsWith("##") && !string.IsNullOrWhiteSpace(regels[index]))
                 bestandsnamen.Add(regels[index]);
@@ -101,8 +99,7 @@ internal sealed class HelpViewer
             // link range 2..3.
             int begin = label.Text.IndexOf("[[");
             int einde = label.Text.IndexOf("]]");
-            // A "[[" at position 0 ends the loop, so link markup must not open the text.
-            if (begin <= 0 || einde <= begin)
+            if (begin < 0 || einde <= begin)
                 break;
 
             int lengte = einde - begin - 1;
@@ -116,6 +113,7 @@ internal sealed class HelpViewer
             label.Links.Add(begin, lengte, bestand);
         }
         Form.ShowDialog();
+        Form.Dispose();
 
     }
 
@@ -153,7 +151,7 @@ internal sealed class HelpViewer
         foreach (string basisnaam in bestandsnamen)
         {
             // check de standaard talen
-            string naam = string.Format("{0}.{1}.{2}", (object)basisnaam, (object)talen, (object)extensie).ToLower();
+            string naam = string.Format("{0}.{1}{2}", (object)basisnaam, (object)talen, (object)extensie).ToLower();
             // hier is dan de gekozen taal "talen"
             if (source.ContainsKey(naam))
             {
@@ -161,7 +159,7 @@ internal sealed class HelpViewer
                 continue;
             }
 
-            naam = string.Format("{0}.{1}.{2}", (object)basisnaam, (object)"nl", (object)extensie).ToLower();
+            naam = string.Format("{0}.{1}{2}", (object)basisnaam, (object)"nl", (object)extensie).ToLower();
             // hier is taal "nl"
             if (source.ContainsKey(naam))
             {
@@ -169,7 +167,7 @@ internal sealed class HelpViewer
                 continue;
             }
 
-            naam = string.Format("{0}.{1}.{2}", (object)basisnaam, (object)"en", (object)extensie).ToLower();
+            naam = string.Format("{0}.{1}{2}", (object)basisnaam, (object)"en", (object)extensie).ToLower();
             // hier is taal "en"
             if (source.ContainsKey(naam))
             {
@@ -180,7 +178,7 @@ internal sealed class HelpViewer
             // bekijk de talen die voorkomen
             foreach (string deRest in gevondenTalen)
             {
-                naam = string.Format("{0}.{1}.{2}", (object)basisnaam, (object)deRest, (object)extensie).ToLower();
+                naam = string.Format("{0}.{1}{2}", (object)basisnaam, (object)deRest, (object)extensie).ToLower();
                 // dan gebruiken we die
                 if (source.ContainsKey(naam))
                 {
@@ -196,13 +194,13 @@ internal sealed class HelpViewer
     {
         Dictionary<string, string> engels = new Dictionary<string, string>()
         {
-            {"print", "nl" },
+            {"print", "afdrukken" },
             {"plot", "plotten" },
             {"plotstyle", "lijnbreedte" },
             {"share", "delen" },
             {"layout", "indeling" },
             {"close", "sluiten" },
-            {"new", "en" },
+            {"new", "nieuw" },
             {"save", "opslaan" },
             {"save as", "opslaan als" },
             {"open", "openen" },

@@ -17,7 +17,8 @@ public class HelpViewerTests
     {
         HelpViewer.SetDefaultTitle("Hulp");
         HelpViewer.Documents = new Dictionary<string, byte[]> { { "tweede", Text("!! b360101\nTweede tekst\nle") } };
-        byte[] document = Text("## kop\n|var\neerste\n## niet\ntweede\nle\n!! b360101\nZie [[een]] en [[twee]].\n## verborgen\nle einde\nna het einde");
+        // Windows line endings here, plain ones in the linked text.
+        byte[] document = Text("## kop\r\n|var\r\neerste\r\n## niet\r\ntweede\r\nle\r\n!! b360101\r\nZie [[een]] en [[twee]].\r\n## verborgen\r\nle einde\r\nna het einde");
         string title = null, text = null, linkedTitle = null, linkedText = null;
         object[] targets = null;
 
@@ -46,11 +47,18 @@ public class HelpViewerTests
     public void FindDocumentsTakesTheLanguageAskedThenDutchThenEnglishThenTheFirstFound()
     {
         byte[] enu = Text("enu"), nl = Text("nl"), en = Text("en"), deu = Text("deu"), esp = Text("esp");
-        Dictionary<string, byte[]> all = new Dictionary<string, byte[]> { { "a.enu.", enu }, { "a.nl.", nl }, { "a.deu.", deu } };
+        Dictionary<string, byte[]> all = new Dictionary<string, byte[]> { { "a.enu.txt", enu }, { "a.nl.txt", nl }, { "a.deu.txt", deu } };
 
-        Assert.Same(enu, HelpViewer.FindDocuments(all, "ENU", "")["a"]);
-        Assert.Same(nl, HelpViewer.FindDocuments(all, "FRA", "")["a"]);
-        Assert.Same(en, HelpViewer.FindDocuments(new Dictionary<string, byte[]> { { "a.deu.", deu }, { "a.en.", en } }, "FRA", "")["a"]);
-        Assert.Same(deu, HelpViewer.FindDocuments(new Dictionary<string, byte[]> { { "a.deu.", deu }, { "a.esp.", esp } }, "FRA", "")["a"]);
+        Assert.Same(enu, HelpViewer.FindDocuments(all, "ENU", ".txt")["a"]);
+        Assert.Same(nl, HelpViewer.FindDocuments(all, "FRA", ".txt")["a"]);
+        Assert.Same(en, HelpViewer.FindDocuments(new Dictionary<string, byte[]> { { "a.deu.txt", deu }, { "a.en.txt", en } }, "FRA", ".txt")["a"]);
+        Assert.Same(deu, HelpViewer.FindDocuments(new Dictionary<string, byte[]> { { "a.deu.txt", deu }, { "a.esp.txt", esp } }, "FRA", ".txt")["a"]);
+    }
+
+    [Fact]
+    public void TranslateGivesTheDutchWord()
+    {
+        Assert.Equal("afdrukken", HelpViewer.Translate("print"));
+        Assert.Equal("nieuw", HelpViewer.Translate("new"));
     }
 }
