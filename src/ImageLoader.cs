@@ -64,20 +64,25 @@ internal sealed class ImageLoader
 
     internal static ImageSource LoadIconFrame(string path, int size)
     {
-        Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read);
-        ImageSource frame = DecodeIconFrame(stream, size);
-        stream.Close();
-        return frame;
+        using (Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
+        {
+            ImageSource frame = DecodeIconFrame(stream, size);
+            stream.Close();
+            return frame;
+        }
     }
 
     private static Image LoadIconBitmap(string path, int size)
     {
-        Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read);
-        // Icon picks the frame nearest to size by size; the bitmap copy is made after the file
-        // stream is closed.
-        Icon icon = new Icon(stream, size, size);
-        stream.Close();
-        return icon.ToBitmap();
+        using (Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read))
+        {
+            // Icon picks the frame nearest to size by size; the bitmap copy is made after the file
+            // stream is closed.
+            Icon icon = new Icon(stream, size, size);
+            stream.Close();
+            using (icon)
+                return icon.ToBitmap();
+        }
     }
 
     /// <summary>
@@ -86,9 +91,8 @@ internal sealed class ImageLoader
     /// </summary>
     internal static ImageSource DecodeIconFrame(Stream stream, int size)
     {
-        // With BitmapCacheOption.None the frames may read the stream lazily, so callers that close
-        // it right away can get unusable frames.
-        IconBitmapDecoder decoder = new IconBitmapDecoder(stream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.None);
+        // OnLoad decodes the frames now, so callers may close the stream once this returns.
+        IconBitmapDecoder decoder = new IconBitmapDecoder(stream, BitmapCreateOptions.PreservePixelFormat, BitmapCacheOption.OnLoad);
         BitmapFrame best = null;
         foreach (BitmapFrame frame in decoder.Frames)
         {
@@ -146,8 +150,10 @@ internal sealed class ImageLoader
         using (MemoryStream stream = new MemoryStream(data))
         {
             string extension = Path.GetExtension(fileName).ToLower();
+            // A bitmap reads from its stream as long as it lives, so it gets one that is not
+            // disposed here, as in ConvertIconToBitmap.
             if (extension != ResourceStrings.LookupString(1186689434))
-                image = new Bitmap(stream);
+                image = new Bitmap(new MemoryStream(data));
             else if (iconSize != 0)
                 image = ConvertIconToBitmap(stream, iconSize);
             stream.Close();

@@ -29,24 +29,28 @@ internal sealed class RibbonBuilder
         // Items are processed strictly in order: a tab entry must come before any panel entry, and
         // a panel entry before any button, separator or wrap entry, because those use ribbonTab
         // and ribbonPanel unguarded.
-        for (int i = 0; i < data.GetItems().Length; i++)
+        // One pass more than there are items, with no item, flushes a wrap group still pending.
+        for (int i = 0; i <= data.GetItems().Length; i++)
         {
-            RibbonButtonData oDataItem = data.GetItems()[i];
+            RibbonButtonData oDataItem = i < data.GetItems().Length ? data.GetItems()[i] : null;
 
-            // A pending wrap group is flushed only once it holds exactly sizeWrap buttons and the
-            // next item is read; a group left short, or filled by the very last item, is never
-            // added to the panel.
-            if (sizeWrap != 0 && ListWrap.Count == sizeWrap)
+            // A pending wrap group is flushed once it holds sizeWrap buttons and the next item is
+            // read, and with the buttons it has when a new panel starts or the items end.
+            if (sizeWrap != 0 && (ListWrap.Count == sizeWrap || oDataItem == null || oDataItem.Key() == ResourceStrings.LookupString(1186689380)))
             {
                 // Row breaks stack the grouped buttons in one column, two or three rows high,
                 // instead of placing them side by side.
-                if (sizeWrap == 2)
+                if (ListWrap.Count == 1)
+                {
+                    ribbonPanel.Source.Items.Add(ListWrap[0]);
+                }
+                else if (ListWrap.Count == 2)
                 {
                     ribbonPanel.Source.Items.Add(ListWrap[0]);
                     ribbonPanel.Source.Items.Add(new RibbonRowBreak());
                     ribbonPanel.Source.Items.Add(ListWrap[1]);
                 }
-                else if (sizeWrap == 3)
+                else if (ListWrap.Count == 3)
                 {
                     ribbonPanel.Source.Items.Add(ListWrap[0]);
                     ribbonPanel.Source.Items.Add(new RibbonRowBreak());
@@ -57,6 +61,8 @@ internal sealed class RibbonBuilder
                 ListWrap = null;
                 sizeWrap = 0;
             }
+            if (oDataItem == null)
+                break;
 
             if (oDataItem.Key() == ResourceStrings.LookupString(1186689395))
             {

@@ -1,4 +1,6 @@
 using System;
+using Autodesk.AutoCAD.ApplicationServices;
+using Autodesk.AutoCAD.Ribbon;
 using Autodesk.AutoCAD.Runtime;
 using Xunit;
 
@@ -22,5 +24,22 @@ public class PluginTests
 
         string version = typeof(RibbonHost).Assembly.GetName().Version.ToString();
         Assert.Contains(ResourceStrings.LookupString(1186689147) + version + ResourceStrings.LookupString(1186689112), output);
+
+        // With no drawing open the add-in is set up all the same: when the ribbon comes up it looks
+        // for its package, and finding none, says so.
+        DocumentCollection documents = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager;
+        Document document = documents.MdiActiveDocument;
+        documents.MdiActiveDocument = null;
+        try
+        {
+            Assert.Empty(Dialogs.Answer(plugin.Initialize));
+            Assert.Single(Dialogs.Answer(RibbonServices.CreateRibbonPaletteSet));
+        }
+        finally
+        {
+            documents.MdiActiveDocument = document;
+            RibbonServices.RibbonPaletteSet = null;
+            plugin.Terminate();
+        }
     }
 }

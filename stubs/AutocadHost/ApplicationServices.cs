@@ -16,7 +16,10 @@ namespace Autodesk.AutoCAD.ApplicationServices
 
     public sealed class DocumentCollection
     {
-        public Document MdiActiveDocument { get; } = new Document();
+        /// <summary>
+        /// Null while no drawing is open.
+        /// </summary>
+        public Document MdiActiveDocument { get; internal set; } = new Document();
     }
 
     public sealed class Document

@@ -16,9 +16,10 @@ namespace Symeza.Garbelio.Autocad.Ribbon
 
       void IExtensionApplication.Initialize()
       {
-        var ed = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument.Editor;
+        // With no drawing open at start-up there is no command line for the banner.
+        var ed = Autodesk.AutoCAD.ApplicationServices.Core.Application.DocumentManager.MdiActiveDocument?.Editor;
         var dllVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version;
-        ed.WriteMessage(ResourceStrings.LookupString(1186689147) + dllVersion.ToString() + ResourceStrings.LookupString(1186689112));
+        ed?.WriteMessage(ResourceStrings.LookupString(1186689147) + dllVersion.ToString() + ResourceStrings.LookupString(1186689112));
         try
         {
           AddinUpdater tab = new AddinUpdater(ResourceStrings.LookupString(1186689103), ResourceStrings.LookupString(1186691008), ResourceStrings.LookupString(1186689092));
