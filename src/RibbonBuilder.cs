@@ -35,8 +35,10 @@ internal sealed class RibbonBuilder
             RibbonButtonData oDataItem = i < data.GetItems().Length ? data.GetItems()[i] : null;
 
             // A pending wrap group is flushed once it holds sizeWrap buttons and the next item is
-            // read, and with the buttons it has when a new panel starts or the items end.
-            if (sizeWrap != 0 && (ListWrap.Count == sizeWrap || oDataItem == null || oDataItem.Key() == ResourceStrings.LookupString(1186689380)))
+            // read, and with the buttons it has when a new panel or wrap group starts or the items
+            // end.
+            if (sizeWrap != 0 && (ListWrap.Count == sizeWrap || oDataItem == null || oDataItem.Key() == ResourceStrings.LookupString(1186689380)
+                || oDataItem.Key() == ResourceStrings.LookupString(1186692782) || oDataItem.Key() == ResourceStrings.LookupString(1186692763)))
             {
                 // Row breaks stack the grouped buttons in one column, two or three rows high,
                 // instead of placing them side by side.
