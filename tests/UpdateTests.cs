@@ -137,8 +137,15 @@ public class UpdateTests : IDisposable
 
         Assert.Equal(ResourceStrings.LookupString(1186686803), status);
         Assert.False(updateEnabled);
-        // The screen downloads into a folder that it names after the product.
-        Directory.Delete(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + ResourceStrings.LookupString(1186686598) + Settings.ProductName() + ResourceStrings.LookupString(1186686659), true);
+        Directory.Delete(ScreenFolder(), true);
+    }
+
+    /// <summary>
+    /// The folder the update screen downloads into, which it names after the product.
+    /// </summary>
+    private static string ScreenFolder()
+    {
+        return Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + ResourceStrings.LookupString(1186686598) + Settings.ProductName() + ResourceStrings.LookupString(1186686659);
     }
 
     [Fact]
@@ -172,7 +179,7 @@ public class UpdateTests : IDisposable
         screen.BeginInvoke((Action)cancel.PerformClick);
         Dialogs.WaitFor(() => !screenThread.IsAlive);
 
-        string folder = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + ResourceStrings.LookupString(1186686598) + Settings.ProductName() + ResourceStrings.LookupString(1186686659);
+        string folder = ScreenFolder();
         File.Delete(Path.GetDirectoryName(folder + ResourceStrings.LookupString(1186686524)) + ResourceStrings.LookupString(1186690750) + "missing");
         Directory.Delete(folder, true);
         Assert.Equal(ResourceStrings.LookupString(1186686966), offer);
