@@ -84,10 +84,10 @@ internal sealed class HelpViewer
             builder.AppendLine(regel);
 
         // toon wat we hebben
-        y Form = new y();
-        Form.Text = naam;
+        HelpDialog dialog = new HelpDialog();
+        dialog.Text = naam;
 
-        LinkLabel label = Form.he();
+        LinkLabel label = dialog.GetLinkLabel();
         label.Links.Clear();
         label.Text = builder.ToString();
 
@@ -112,8 +112,8 @@ internal sealed class HelpViewer
             string bestand = bestandsnamen[linkIndex++];
             label.Links.Add(begin, lengte, bestand);
         }
-        Form.ShowDialog();
-        Form.Dispose();
+        dialog.ShowDialog();
+        dialog.Dispose();
 
     }
 

@@ -24,7 +24,7 @@ public class HelpViewerTests
 
         Dialogs.Answer(() => HelpViewer.ShowDocumentContent(document, "Titel"), form =>
         {
-            LinkLabel label = ((y)form).he();
+            LinkLabel label = ((HelpDialog)form).GetLinkLabel();
             title = form.Text;
             text = label.Text;
             targets = label.Links.Cast<LinkLabel.Link>().Select(link => link.LinkData).ToArray();
@@ -32,7 +32,7 @@ public class HelpViewerTests
             Dialogs.Answer(() => click.Invoke(label, new object[] { new LinkLabelLinkClickedEventArgs(label.Links[1]) }), linked =>
             {
                 linkedTitle = linked.Text;
-                linkedText = ((y)linked).he().Text;
+                linkedText = ((HelpDialog)linked).GetLinkLabel().Text;
             });
         });
 

@@ -3,11 +3,11 @@ using System.Windows.Forms;
 /// <summary>
 /// The help dialog: one link label fills it, and each link opens the help document it names.
 /// </summary>
-internal sealed class y : Form
+internal sealed class HelpDialog : Form
 {
     private LinkLabel linkLabel;
 
-    internal y()
+    internal HelpDialog()
     {
         this.linkLabel = new LinkLabel();
         this.linkLabel.Dock = DockStyle.Fill;
@@ -18,7 +18,7 @@ internal sealed class y : Form
         this.StartPosition = FormStartPosition.CenterParent;
     }
 
-    internal LinkLabel he()
+    internal LinkLabel GetLinkLabel()
     {
         return this.linkLabel;
     }
