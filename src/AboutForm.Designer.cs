@@ -25,7 +25,7 @@ internal sealed partial class AboutForm
       this.btClose.TabIndex = 0;
       this.btClose.Text = "&Sluiten";
       this.btClose.UseVisualStyleBackColor = true;
-      this.panel1.Controls.Add((System.Windows.Forms.Control) this.btClose);
+      this.panel1.Controls.Add(this.btClose);
       this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
       this.panel1.Location = new System.Drawing.Point(10, 280);
       this.panel1.Name = "panel1";
@@ -56,10 +56,10 @@ internal sealed partial class AboutForm
       this.btDiff.TabIndex = 3;
       this.btDiff.Text = "&Wijzigingen";
       this.btDiff.UseVisualStyleBackColor = true;
-      this.groupBox1.Controls.Add((System.Windows.Forms.Control) this.labelCompany);
-      this.groupBox1.Controls.Add((System.Windows.Forms.Control) this.linkRelease);
-      this.groupBox1.Controls.Add((System.Windows.Forms.Control) this.btOpenDir);
-      this.groupBox1.Controls.Add((System.Windows.Forms.Control) this.btDiff);
+      this.groupBox1.Controls.Add(this.labelCompany);
+      this.groupBox1.Controls.Add(this.linkRelease);
+      this.groupBox1.Controls.Add(this.btOpenDir);
+      this.groupBox1.Controls.Add(this.btDiff);
       this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
       this.groupBox1.Location = new System.Drawing.Point(10, 10);
       this.groupBox1.Name = "groupBox1";
@@ -79,8 +79,8 @@ internal sealed partial class AboutForm
       this.advancedLogsView.Size = new System.Drawing.Size(394, 146);
       this.advancedLogsView.TabIndex = 1;
       this.advancedLogsView.Text = "";
-      this.groupBoxUpgrade.Controls.Add((System.Windows.Forms.Control) this.advancedLogsView);
-      this.groupBoxUpgrade.Controls.Add((System.Windows.Forms.Control) this.labelUpdate);
+      this.groupBoxUpgrade.Controls.Add(this.advancedLogsView);
+      this.groupBoxUpgrade.Controls.Add(this.labelUpdate);
       this.groupBoxUpgrade.Dock = System.Windows.Forms.DockStyle.Fill;
       this.groupBoxUpgrade.Location = new System.Drawing.Point(10, 95);
       this.groupBoxUpgrade.Name = "groupBoxUpgrade";
@@ -93,9 +93,9 @@ internal sealed partial class AboutForm
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.CancelButton = this.btClose;
       this.ClientSize = new System.Drawing.Size(420, 330);
-      this.Controls.Add((System.Windows.Forms.Control) this.groupBoxUpgrade);
-      this.Controls.Add((System.Windows.Forms.Control) this.groupBox1);
-      this.Controls.Add((System.Windows.Forms.Control) this.panel1);
+      this.Controls.Add(this.groupBoxUpgrade);
+      this.Controls.Add(this.groupBox1);
+      this.Controls.Add(this.panel1);
       this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
       this.MaximizeBox = false;
       this.MinimizeBox = false;

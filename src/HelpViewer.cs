@@ -151,7 +151,7 @@ internal sealed class HelpViewer
         foreach (string basisnaam in bestandsnamen)
         {
             // check de standaard talen
-            string naam = string.Format("{0}.{1}{2}", (object)basisnaam, (object)talen, (object)extensie).ToLower();
+            string naam = string.Format("{0}.{1}{2}", basisnaam, talen, extensie).ToLower();
             // hier is dan de gekozen taal "talen"
             if (source.ContainsKey(naam))
             {
@@ -159,7 +159,7 @@ internal sealed class HelpViewer
                 continue;
             }
 
-            naam = string.Format("{0}.{1}{2}", (object)basisnaam, (object)"nl", (object)extensie).ToLower();
+            naam = string.Format("{0}.{1}{2}", basisnaam, "nl", extensie).ToLower();
             // hier is taal "nl"
             if (source.ContainsKey(naam))
             {
@@ -167,7 +167,7 @@ internal sealed class HelpViewer
                 continue;
             }
 
-            naam = string.Format("{0}.{1}{2}", (object)basisnaam, (object)"en", (object)extensie).ToLower();
+            naam = string.Format("{0}.{1}{2}", basisnaam, "en", extensie).ToLower();
             // hier is taal "en"
             if (source.ContainsKey(naam))
             {
@@ -178,7 +178,7 @@ internal sealed class HelpViewer
             // bekijk de talen die voorkomen
             foreach (string deRest in gevondenTalen)
             {
-                naam = string.Format("{0}.{1}{2}", (object)basisnaam, (object)deRest, (object)extensie).ToLower();
+                naam = string.Format("{0}.{1}{2}", basisnaam, deRest, extensie).ToLower();
                 // dan gebruiken we die
                 if (source.ContainsKey(naam))
                 {

@@ -10,7 +10,7 @@ using System.Windows.Forms;
 
 internal sealed class MessageDialog : Form
 {
-    private IContainer components = (IContainer)null;
+    private IContainer components = null;
     private Button okButton;
     private Panel buttonPanel;
     public Label MessageLabel;
@@ -80,14 +80,14 @@ internal sealed class MessageDialog : Form
       this.MessageLabel.Text = "Mededeling";
       this.MessageLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
       this.buttonPanel.BackColor = System.Drawing.SystemColors.Control;
-      this.buttonPanel.Controls.Add((System.Windows.Forms.Control) this.okButton);
+      this.buttonPanel.Controls.Add(this.okButton);
       this.buttonPanel.Dock = System.Windows.Forms.DockStyle.Bottom;
       this.buttonPanel.Location = new System.Drawing.Point(0, 69);
       this.buttonPanel.Name = "buttonPanel";
       this.buttonPanel.Padding = new System.Windows.Forms.Padding(10, 0, 10, 10);
       this.buttonPanel.Size = new System.Drawing.Size(462, 35);
       this.buttonPanel.TabIndex = 2;
-      this.messagePanel.Controls.Add((System.Windows.Forms.Control) this.MessageLabel);
+      this.messagePanel.Controls.Add(this.MessageLabel);
       this.messagePanel.Dock = System.Windows.Forms.DockStyle.Fill;
       this.messagePanel.Location = new System.Drawing.Point(0, 0);
       this.messagePanel.Name = "messagePanel";
@@ -97,8 +97,8 @@ internal sealed class MessageDialog : Form
       this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
       this.BackColor = System.Drawing.SystemColors.Control;
       this.ClientSize = new System.Drawing.Size(462, 104);
-      this.Controls.Add((System.Windows.Forms.Control) this.messagePanel);
-      this.Controls.Add((System.Windows.Forms.Control) this.buttonPanel);
+      this.Controls.Add(this.messagePanel);
+      this.Controls.Add(this.buttonPanel);
       this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
       this.MaximizeBox = false;
       this.MinimizeBox = false;

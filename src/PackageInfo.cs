@@ -62,45 +62,45 @@ internal sealed class PackageInfo
     public override string ToString()
     {
         StringBuilder stringBuilder = new StringBuilder();
-        _ = stringBuilder.AppendLine("pcRibbonData:" + (object)this.GetVersion());
-        _ = stringBuilder.AppendLine("FilePath:" + this.GetName());
-        _ = stringBuilder.AppendLine("RibbonItems:");
+        stringBuilder.AppendLine("pcRibbonData:" + this.GetVersion());
+        stringBuilder.AppendLine("FilePath:" + this.GetName());
+        stringBuilder.AppendLine("RibbonItems:");
         foreach (RibbonButtonData mp in this.GetItems())
-            _ = stringBuilder.AppendLine(mp.ToString());
-        _ = stringBuilder.AppendLine("Images in cache:");
+            stringBuilder.AppendLine(mp.ToString());
+        stringBuilder.AppendLine("Images in cache:");
         foreach (string key in this.GetImageSources().Keys)
         {
-            _ = stringBuilder.Append(string.Format("IMAGES['{0}'] = '", (object)key.Replace("'", ResourceStrings.LookupString(1186689494)).Replace("~", ResourceStrings.LookupString(1186689494))));
-            _ = stringBuilder.Append("ImageSource: ");
-            _ = stringBuilder.Append(string.Format(ResourceStrings.LookupString(1186692159), (object)(this.ImageSize(this.GetImageSources()[key]) + " x " + this.ImageHeight(this.GetImageSources()[key]))));
-            _ = stringBuilder.Append(ResourceStrings.LookupString(1186692129));
-            _ = stringBuilder.Append(this.ImageResolution(this.GetImageSources()[key]));
-            _ = stringBuilder.AppendLine();
+            stringBuilder.Append(string.Format("IMAGES['{0}'] = '", key.Replace("'", ResourceStrings.LookupString(1186689494)).Replace("~", ResourceStrings.LookupString(1186689494))));
+            stringBuilder.Append("ImageSource: ");
+            stringBuilder.Append(string.Format(ResourceStrings.LookupString(1186692159), this.ImageSize(this.GetImageSources()[key]) + " x " + this.ImageHeight(this.GetImageSources()[key])));
+            stringBuilder.Append(ResourceStrings.LookupString(1186692129));
+            stringBuilder.Append(this.ImageResolution(this.GetImageSources()[key]));
+            stringBuilder.AppendLine();
         }
-        _ = stringBuilder.AppendLine(ResourceStrings.LookupString(1186692127));
+        stringBuilder.AppendLine(ResourceStrings.LookupString(1186692127));
         foreach (string key in this.GetDrawingImages().Keys)
         {
-            _ = stringBuilder.Append(string.Format("IMAGES['{0}'] = '", (object)key.Replace("'", ResourceStrings.LookupString(1186689494)).Replace("~", ResourceStrings.LookupString(1186689494))));
-            _ = stringBuilder.Append("ImageSource: ");
-            _ = stringBuilder.Append(string.Format(ResourceStrings.LookupString(1186692159), (object)(this.ImageSize(this.GetDrawingImages()[key]) + " x " + this.ImageHeight(this.GetDrawingImages()[key]))));
-            _ = stringBuilder.Append(ResourceStrings.LookupString(1186692129));
-            _ = stringBuilder.Append(this.ImageResolution(this.GetDrawingImages()[key]));
-            _ = stringBuilder.AppendLine();
+            stringBuilder.Append(string.Format("IMAGES['{0}'] = '", key.Replace("'", ResourceStrings.LookupString(1186689494)).Replace("~", ResourceStrings.LookupString(1186689494))));
+            stringBuilder.Append("ImageSource: ");
+            stringBuilder.Append(string.Format(ResourceStrings.LookupString(1186692159), this.ImageSize(this.GetDrawingImages()[key]) + " x " + this.ImageHeight(this.GetDrawingImages()[key])));
+            stringBuilder.Append(ResourceStrings.LookupString(1186692129));
+            stringBuilder.Append(this.ImageResolution(this.GetDrawingImages()[key]));
+            stringBuilder.AppendLine();
         }
-        _ = stringBuilder.AppendLine("StringRessource in cache:");
+        stringBuilder.AppendLine("StringRessource in cache:");
         if (this.GetRawImages() == null)
         {
-            _ = stringBuilder.AppendLine("none (all cached)");
+            stringBuilder.AppendLine("none (all cached)");
         }
         else
         {
             foreach (string key in this.GetRawImages().Keys)
             {
-                _ = stringBuilder.Append(key);
-                _ = stringBuilder.AppendLine();
+                stringBuilder.Append(key);
+                stringBuilder.AppendLine();
             }
         }
-        _ = stringBuilder.AppendLine("End of text outut.");
+        stringBuilder.AppendLine("End of text outut.");
         return stringBuilder.ToString();
     }
 
@@ -113,7 +113,7 @@ internal sealed class PackageInfo
             double num2 = Math.Round(bitmapSource1.DpiY, 1);
             // Prints one DPI value when both axes agree after rounding to one decimal, otherwise
             // "x by y".
-            return num1 != num2 ? num1.ToString((IFormatProvider)CultureInfo.InvariantCulture) + " x " + num2.ToString((IFormatProvider)CultureInfo.InvariantCulture) + " DPI" : num1.ToString((IFormatProvider)CultureInfo.InvariantCulture) + " DPI";
+            return num1 != num2 ? num1.ToString(CultureInfo.InvariantCulture) + " x " + num2.ToString(CultureInfo.InvariantCulture) + " DPI" : num1.ToString(CultureInfo.InvariantCulture) + " DPI";
         }
         return "[FORMAT OTHER THAN BMP]";
     }
@@ -125,7 +125,7 @@ internal sealed class PackageInfo
         BitmapSource bitmapSource = source as BitmapSource;
         // Bitmaps report pixel height; other image sources fall back to their device-independent
         // height.
-        return bitmapSource != null ? bitmapSource.PixelHeight.ToString((IFormatProvider)CultureInfo.InvariantCulture) : Math.Round(source.Height, 1).ToString((IFormatProvider)CultureInfo.InvariantCulture);
+        return bitmapSource != null ? bitmapSource.PixelHeight.ToString(CultureInfo.InvariantCulture) : Math.Round(source.Height, 1).ToString(CultureInfo.InvariantCulture);
     }
 
     private string ImageHeight(System.Drawing.Image source) => "[OUT OF RANGE]";
@@ -133,7 +133,7 @@ internal sealed class PackageInfo
     private string ImageSize(ImageSource source)
     {
         BitmapSource bitmapSource = source as BitmapSource;
-        return bitmapSource != null ? bitmapSource.PixelWidth.ToString((IFormatProvider)CultureInfo.InvariantCulture) : Math.Round(source.Width, 1).ToString((IFormatProvider)CultureInfo.InvariantCulture);
+        return bitmapSource != null ? bitmapSource.PixelWidth.ToString(CultureInfo.InvariantCulture) : Math.Round(source.Width, 1).ToString(CultureInfo.InvariantCulture);
     }
 
     private string ImageSize(System.Drawing.Image source) => "[OUT OF RANGE]";

@@ -57,8 +57,8 @@ internal sealed class WebPageReader
             {
                 // Without a response, e.g. DNS or connection failures, only the status is known,
                 // so it is wrapped with the original exception as inner.
-                string message = "Connection error:" + (object)ex1.Status + "; No more information can be discovered about this error";
-                throw new Exception(message, (Exception)ex1);
+                string message = "Connection error:" + ex1.Status + "; No more information can be discovered about this error";
+                throw new Exception(message, ex1);
             }
         }
         return end;
