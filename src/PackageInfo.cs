@@ -38,11 +38,7 @@ internal sealed class PackageInfo
 
     public Dictionary<string, ImageSource> GetImageSources() => this.imageSources;
 
-    /// <summary>
-    /// This overload sets imageSources despite its name; the three setters differ only by value
-    /// type.
-    /// </summary>
-    public void SetDrawingImages(Dictionary<string, ImageSource> value) => this.imageSources = value;
+    public void SetImageSources(Dictionary<string, ImageSource> value) => this.imageSources = value;
 
     public Dictionary<string, System.Drawing.Image> GetDrawingImages() => this.drawingImages;
 
@@ -50,10 +46,7 @@ internal sealed class PackageInfo
 
     public Dictionary<string, byte[]> GetRawImages() => this.rawImages;
 
-    /// <summary>
-    /// This overload sets rawImages.
-    /// </summary>
-    public void SetDrawingImages(Dictionary<string, byte[]> value) => this.rawImages = value;
+    public void SetRawImages(Dictionary<string, byte[]> value) => this.rawImages = value;
 
     /// <summary>
     /// Text dump of the whole package for diagnostics; it needs items, image sources and drawing

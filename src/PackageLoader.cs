@@ -66,9 +66,9 @@ internal sealed class PackageLoader
         PackageInfo package = new PackageInfo();
         package.SetName(packagePath);
         package.SetItems(items.ToArray());
-        package.SetDrawingImages(imageSources);
+        package.SetImageSources(imageSources);
         package.SetDrawingImages(drawingImages);
-        package.SetDrawingImages(entries);
+        package.SetRawImages(entries);
         return package;
     }
 
