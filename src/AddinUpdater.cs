@@ -17,7 +17,7 @@ internal sealed class AddinUpdater
 
     private static string assemblyLocation = typeof(AddinUpdater).Assembly.Location;
 
-    internal void HandleRibbonClick(Autodesk.Windows.RibbonControl ribbon)
+    internal void AddRibbonTab(Autodesk.Windows.RibbonControl ribbon)
     {
         // Always skips the local package and loads from the named package with the release tag.
         if (LoadRibbon(true))

@@ -22,11 +22,11 @@ namespace Symeza.Garbelio.Autocad.Ribbon
         ed?.WriteMessage(ResourceStrings.LookupString(1186689147) + dllVersion.ToString() + ResourceStrings.LookupString(1186689112));
         try
         {
-          AddinUpdater tab = new AddinUpdater(ResourceStrings.LookupString(1186689103), ResourceStrings.LookupString(1186691008), ResourceStrings.LookupString(1186689092));
-          tab.InstallOrUpdate();
+          AddinUpdater updater = new AddinUpdater(ResourceStrings.LookupString(1186689103), ResourceStrings.LookupString(1186691008), ResourceStrings.LookupString(1186689092));
+          updater.InstallOrUpdate();
 
           RibbonHost.Initialize();
-          RibbonHost.RunOnRibbon(new System.Action<Autodesk.Windows.RibbonControl>(tab.HandleRibbonClick), ResourceStrings.LookupString(1186689469));
+          RibbonHost.RunOnRibbon(new System.Action<Autodesk.Windows.RibbonControl>(updater.AddRibbonTab), ResourceStrings.LookupString(1186689469));
         }
         catch (System.Exception ex)
         {
