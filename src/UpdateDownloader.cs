@@ -51,20 +51,20 @@ internal sealed class UpdateDownloader
     private long m_TotalBytesRead;
 
     /// <summary>
-    /// Values are stored by their key's position in arrMissingInformationChildren, so the two must
-    /// stay in the same order.
+    /// Values are stored by their key's position in recordKeys, so the two must stay in the same
+    /// order.
     /// </summary>
-    private string[] arrAppParameters = new string[100];
+    private string[] recordValues = new string[100];
 
-    private DownloadRequest arrVCD = new DownloadRequest();
+    private DownloadRequest request = new DownloadRequest();
 
-    private UpdateInfo arrpcX = new UpdateInfo();
+    private UpdateInfo updateInfo = new UpdateInfo();
 
     /// <summary>
     /// Keys are matched at the start of each record; their order fixes which UpdateInfo field each
     /// value fills.
     /// </summary>
-    private string[] arrMissingInformationChildren = new string[7]
+    private string[] recordKeys = new string[7]
     {
     "ReleaseName",
     "FullVersion",
@@ -84,15 +84,15 @@ internal sealed class UpdateDownloader
         this.m_bFromPalette = bFromPalette;
         // The thread only starts the asynchronous download; the result arrives later in
         // UpdateEventHandler.
-        this.m_thread = new Thread(new ThreadStart(this.CheckString));
+        this.m_thread = new Thread(new ThreadStart(this.BeginDownload));
         this.m_thread.Name = "Check";
-        this.arrVCD = new DownloadRequest();
-        this.arrVCD.DownloadUri = new System.Uri(remoteUri);
-        this.arrVCD.LocalPath = fileName;
+        this.request = new DownloadRequest();
+        this.request.DownloadUri = new System.Uri(remoteUri);
+        this.request.LocalPath = fileName;
         // A check started from the palette always reports its outcome, even when there is no newer
         // version.
-        this.arrVCD.IsForced = bFromPalette;
-        this.arrVCD.ParentForm = this.MainForm;
+        this.request.IsForced = bFromPalette;
+        this.request.ParentForm = this.MainForm;
         this.m_TotalBytesReadLast = -1L;
         // Indicate the file is being downloaded
         this.m_thread.Start();
@@ -106,7 +106,7 @@ internal sealed class UpdateDownloader
         if (this.CheckIfMoreUpdated())
         {
             Version currentVersion = FileSystemHelper.ParseVersion(RegistryStore.ReadPrimarySetting());
-            Version latestVersion = FileSystemHelper.ParseVersion(this.arrpcX.LatestVersion);
+            Version latestVersion = FileSystemHelper.ParseVersion(this.updateInfo.LatestVersion);
             MessageDialog2 updateDialog = new MessageDialog2(Settings.Title());
             updateDialog.BringToFront();
             updateDialog.TopMost = true;
@@ -123,13 +123,13 @@ internal sealed class UpdateDownloader
             // Ticking the box stores this version as skipped, so automatic checks stay quiet until
             // a later release appears.
             if (updateDialog.optionCheckBox.Checked)
-                RegistryStore.WriteSecondarySetting(this.arrpcX.LatestVersion);
+                RegistryStore.WriteSecondarySetting(this.updateInfo.LatestVersion);
         }
-        else if (this.arrVCD.IsForced)
+        else if (this.request.IsForced)
         {
             MessageDialog messageDialog = new MessageDialog();
             // -911 is set when the downloaded file was empty or the download failed.
-            if (this.arrpcX.StatusCode == -911)
+            if (this.updateInfo.StatusCode == -911)
                 messageDialog.MessageLabel.Text = ResourceStrings.LookupString(1186686803);
             else
                 messageDialog.MessageLabel.Text = ResourceStrings.LookupString(1186686184);
@@ -137,20 +137,20 @@ internal sealed class UpdateDownloader
         }
     }
 
-    private void CheckString()
+    private void BeginDownload()
     {
         this.wc = new WebClient();
         this.IsCancelled = false;
         this.wc.DownloadFileCompleted += new AsyncCompletedEventHandler(this.UpdateEventHandler);
         this.wc.DownloadProgressChanged += new DownloadProgressChangedEventHandler(this.DoProgressChange);
-        FileInfo fileInfo = new FileInfo(this.arrVCD.LocalPath);
+        FileInfo fileInfo = new FileInfo(this.request.LocalPath);
         try
         {
             // An old file at the target path is removed first so a stale copy is never read as the
             // new result.
             if (fileInfo.Exists)
                 fileInfo.Delete();
-            this.wc.DownloadFileAsync(this.arrVCD.DownloadUri, this.arrVCD.LocalPath);
+            this.wc.DownloadFileAsync(this.request.DownloadUri, this.request.LocalPath);
         }
         catch (Exception ex)
         {
@@ -167,98 +167,91 @@ internal sealed class UpdateDownloader
     private void UpdateEventHandler(object sender, AsyncCompletedEventArgs e)
     {
         // The worker thread ends by itself once it has started the download; aborting it could
-        // land in CheckString's try and show the abort as an error.
+        // land in BeginDownload's try and show the abort as an error.
         Thread.Sleep(10);
         this.wc.Dispose();
         // A failed download may leave part of a file: it gives no information, like an empty one.
         if (e.Error == null)
-            this.ReadXML();
+            this.ReadUpdateFile();
         else
         {
-            this.arrpcX = new UpdateInfo();
-            this.arrpcX.StatusCode = -911;
+            this.updateInfo = new UpdateInfo();
+            this.updateInfo.StatusCode = -911;
         }
         Thread.Sleep(10);
         // The downloaded file is only scratch space and is removed once its contents are parsed.
-        if (File.Exists(this.arrVCD.LocalPath))
-            File.Delete(this.arrVCD.LocalPath);
+        if (File.Exists(this.request.LocalPath))
+            File.Delete(this.request.LocalPath);
         this.ShowUpdateForm();
     }
 
     //Read and export the downloaded file to the appropriate info
-    private void ReadXML()
+    private void ReadUpdateFile()
     {
         try
         {
-            string[] strArray = new string[1]
+            string[] separators = new string[1]
             {
         Convert.ToChar(9601).ToString()
             };
-            if (new FileInfo(this.arrVCD.LocalPath).Length > 0L)
+            if (new FileInfo(this.request.LocalPath).Length > 0L)
             {
-                StreamReader streamReader = new StreamReader(this.arrVCD.LocalPath);
-                string end = streamReader.ReadToEnd();
+                StreamReader streamReader = new StreamReader(this.request.LocalPath);
+                string text = streamReader.ReadToEnd();
                 streamReader.Close();
                 // Records are separated by ",//"; it is swapped for a single character first so
                 // Split can use one delimiter. Each record is "Key,value".
-                string[] strArray1 = end.Replace(",//", Convert.ToChar(9601).ToString()).Split(strArray, StringSplitOptions.RemoveEmptyEntries);
-                this.arrpcX = new UpdateInfo();
-                int num1;
-                foreach (string str1 in strArray1)
+                string[] records = text.Replace(",//", Convert.ToChar(9601).ToString()).Split(separators, StringSplitOptions.RemoveEmptyEntries);
+                this.updateInfo = new UpdateInfo();
+                int keyIndex;
+                foreach (string record in records)
                 {
-                    num1 = 0;
-                    foreach (string str2 in this.arrMissingInformationChildren)
+                    keyIndex = 0;
+                    foreach (string key in this.recordKeys)
                     {
-                        if (str1.IndexOf(str2) == 0)
+                        if (record.IndexOf(key) == 0)
                         {
-                            string Content = str1.Substring(str1.IndexOf(",") + 1, str1.Length - str1.IndexOf(",") - 1);
+                            string value = record.Substring(record.IndexOf(",") + 1, record.Length - record.IndexOf(",") - 1);
                             // An empty value leaves that slot null, so the field keeps its
                             // default.
-                            if (Content.Length <= 0)
+                            if (value.Length <= 0)
                                 break;
-                            this.arrAppParameters[num1] = Content;
+                            this.recordValues[keyIndex] = value;
                             break;
                         }
-                        ++num1;
+                        ++keyIndex;
                     }
                 }
-                int num3 = 0;
-                if (this.arrAppParameters[num3] != null)
-                    this.arrpcX.Label = this.arrAppParameters[num3];
-                int num4 = num3 + 1;
-                if (this.arrAppParameters[num4] != null)
-                    this.arrpcX.Notes = this.arrAppParameters[num4];
-                int num5 = num4 + 1;
-                if (this.arrAppParameters[num5] != null)
-                    this.arrpcX.StatusCode = Convert.ToInt32(this.arrAppParameters[num5]);
-                int num6 = num5 + 1;
-                if (this.arrAppParameters[num6] != null)
-                    this.arrpcX.LatestVersion = this.arrAppParameters[num6];
+                if (this.recordValues[0] != null)
+                    this.updateInfo.Label = this.recordValues[0];
+                if (this.recordValues[1] != null)
+                    this.updateInfo.Notes = this.recordValues[1];
+                if (this.recordValues[2] != null)
+                    this.updateInfo.StatusCode = Convert.ToInt32(this.recordValues[2]);
+                if (this.recordValues[3] != null)
+                    this.updateInfo.LatestVersion = this.recordValues[3];
                 else
-                    this.arrpcX.LatestVersion = string.Empty;
-                int num7 = num6 + 1;
-                if (this.arrAppParameters[num7] != null)
+                    this.updateInfo.LatestVersion = string.Empty;
+                if (this.recordValues[4] != null)
                 {
-                    string releaseDate = this.arrAppParameters[num7];
+                    string releaseDate = this.recordValues[4];
                     // The date arrives as eight digits, e.g. 20240115; separators go in after the
                     // year and after the month.
                     releaseDate = releaseDate.Insert(4, ResourceStrings.LookupString(1186689403));
                     releaseDate = releaseDate.Insert(7, ResourceStrings.LookupString(1186689403));
-                    this.arrpcX.ReleaseDate = Convert.ToDateTime(releaseDate);
+                    this.updateInfo.ReleaseDate = Convert.ToDateTime(releaseDate);
                 }
-                int num8 = num7 + 1;
-                if (this.arrAppParameters[num8] != null)
-                    this.arrpcX.DownloadUrl = new System.Uri(this.arrAppParameters[num8]);
-                int num9 = num8 + 1;
-                if (this.arrAppParameters[num9] != null)
-                    this.arrpcX.HomepageUrl = new System.Uri(this.arrAppParameters[num9]);
-                this.arrpcX.Notes = this.arrpcX.Notes.Replace(ResourceStrings.LookupString(1186689316), Convert.ToChar(9601).ToString());
+                if (this.recordValues[5] != null)
+                    this.updateInfo.DownloadUrl = new System.Uri(this.recordValues[5]);
+                if (this.recordValues[6] != null)
+                    this.updateInfo.HomepageUrl = new System.Uri(this.recordValues[6]);
+                this.updateInfo.Notes = this.updateInfo.Notes.Replace(ResourceStrings.LookupString(1186689316), Convert.ToChar(9601).ToString());
             }
             else
             {
                 // An empty file yields a fresh record whose only setting is the -911 status.
-                this.arrpcX = new UpdateInfo();
-                this.arrpcX.StatusCode = -911;
+                this.updateInfo = new UpdateInfo();
+                this.updateInfo.StatusCode = -911;
             }
         }
         catch (Exception)
@@ -268,7 +261,7 @@ internal sealed class UpdateDownloader
 
     private bool CheckIfMoreUpdated()
     {
-        string latest = this.arrpcX.LatestVersion;
+        string latest = this.updateInfo.LatestVersion;
         string installed = RegistryStore.ReadPrimarySetting();
         string skipped = RegistryStore.ReadSecondarySetting();
         try
