@@ -116,15 +116,15 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
 		   Directory.CreateDirectory(downloadDirectory);
 	   }
 	   
-	   string f         = ResourceStrings.LookupString(1186686524);
-	   m_fileDownloadInfo.LocalPath  = downloadDirectory + f;
-	   FileInfo fD      = new FileInfo(m_fileDownloadInfo.LocalPath);
+	   string fileName         = ResourceStrings.LookupString(1186686524);
+	   m_fileDownloadInfo.LocalPath  = downloadDirectory + fileName;
+	   FileInfo oldFile      = new FileInfo(m_fileDownloadInfo.LocalPath);
 	   
-	   if(fD.Exists)
+	   if(oldFile.Exists)
 	   {
 		   try
 		   {
-			   fD.Delete();
+			   oldFile.Delete();
 		   }
 		   catch (Exception)
 		   {
@@ -140,38 +140,38 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
    {
 						
 	   update_progress.Value = 0;			
-	   string tempffileName = m_fileDownloadInfo.LocalPath;
+	   string fileName = m_fileDownloadInfo.LocalPath;
 	   // A failed download may leave part of a file: it gives no information, like a missing one.
 	   if(e.Error != null)
-		   File.Delete(tempffileName);
+		   File.Delete(fileName);
 	   parse_verinfofile();
 		
 	   show_verinfo();
-	   if(File.Exists(tempffileName))
-		   File.Delete(tempffileName);
+	   if(File.Exists(fileName))
+		   File.Delete(fileName);
    
 
    }
    
    private void parse_verinfofile()
    {
-	   string [] sepp = new string[1];
-	   sepp[0]    = ResourceStrings.LookupString(1186689309); 
-	   FileInfo tf = new FileInfo(m_fileDownloadInfo.LocalPath);
-	   if(tf.Exists)
+	   string [] separators = new string[1];
+	   separators[0]    = ResourceStrings.LookupString(1186689309); 
+	   FileInfo file = new FileInfo(m_fileDownloadInfo.LocalPath);
+	   if(file.Exists)
 	   {
-		   if(tf.Length  >0)
+		   if(file.Length  >0)
 		   {
-			   StreamReader ss = new StreamReader(m_fileDownloadInfo.LocalPath); 
-			   string inp_str = ss.	ReadToEnd();
-			   ss.Close(); 
-			   string [] actparams ;
-			   actparams = inp_str.Replace(ResourceStrings.LookupString(1186692505),ResourceStrings.LookupString(1186689309)).Split(sepp,StringSplitOptions.RemoveEmptyEntries);
+			   StreamReader reader = new StreamReader(m_fileDownloadInfo.LocalPath); 
+			   string text = reader.ReadToEnd();
+			   reader.Close(); 
+			   string [] records ;
+			   records = text.Replace(ResourceStrings.LookupString(1186692505),ResourceStrings.LookupString(1186689309)).Split(separators,StringSplitOptions.RemoveEmptyEntries);
 
 			   m_versionInfo = new UpdateInfo();   
 			   
 			   int lcount =0;
-			   foreach(string str in actparams)
+			   foreach(string str in records)
 			   {
 				   lcount =0;
 				   foreach(string defitem in paramdefs)
@@ -219,15 +219,13 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
 			   
 			   if(strArgData[lcount] != null)  
 			   {  
-				   Uri myUri1                       = new Uri(strArgData[lcount]);
-				   m_versionInfo.DownloadUri    = myUri1; 
+				   m_versionInfo.DownloadUri    = new Uri(strArgData[lcount]);
 			   }
 			   lcount++;
 			   
 			   if(strArgData[lcount] != null)  
 			   {  
-				   Uri myUri1                       = new Uri(strArgData[lcount]);
-				   m_versionInfo.ReleaseNotesUri    = myUri1; 
+				   m_versionInfo.ReleaseNotesUri    = new Uri(strArgData[lcount]);
 			   }
 			   lcount++;
 		   }
@@ -251,12 +249,12 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
    private void show_verinfo()
    {
 	   
-	   string sss      =  ResourceStrings.LookupString(1186686499) +m_versionInfo.Title +
+	   string info      =  ResourceStrings.LookupString(1186686499) +m_versionInfo.Title +
 		   ResourceStrings.LookupString(1186686483) + m_versionInfo.LatestVersion+
 		   ResourceStrings.LookupString(1186686467)+m_versionInfo.ReleaseDate.ToShortDateString();
 
 	   if(m_versionInfo.ErrorCode != -911)
-	   {   lbl_updateinfo.Text = sss ;}
+	   {   lbl_updateinfo.Text = info ;}
 	   else
 	   {   lbl_updateinfo.Text = titlestring + ResourceStrings.LookupString(1186686568); }
 	  
@@ -376,8 +374,8 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
 	   int tries = 0;
 	   while(lHndl>0 && tries++ < 50)
 	   {
-		   int CrtmCmd = 0x10; //close
-		   SendMessage(lHndl,0x10,0,0);
+		   uint closeMessage = 0x10; // WM_CLOSE
+		   SendMessage(lHndl,closeMessage,0,0);
 		   Thread.Sleep(100);
 		   lHndl = getHelperHandle(programtitle);
 	   }
