@@ -28,8 +28,8 @@ internal sealed class AddinUpdater
     }
 
     /// <summary>
-    /// Order matters: the registry key must be set before ShowReport reads settings, and TLS before
-    /// any download starts.
+    /// Order matters: the registry key must be set before CheckForUpdates reads settings, and TLS
+    /// before any download starts.
     /// </summary>
     internal void InstallOrUpdate()
     {
@@ -38,7 +38,7 @@ internal sealed class AddinUpdater
         Icon icon = LoadAppIcon();
         // The running assembly version becomes the default value of registry reads.
         Settings.InitializeWithIcon(productCode, addinName + ResourceStrings.LookupString(1186693060), Assembly.GetExecutingAssembly().GetName().Version.ToString(), null, icon);
-        Settings.ShowReport(productCode, false);
+        Settings.CheckForUpdates(productCode, false);
     }
 
     private static Icon LoadAppIcon()

@@ -22,7 +22,7 @@ internal sealed class RegistryStore
         keyPath = ResourceStrings.LookupString(1186685730) + product + ResourceStrings.LookupString(1186685717);
     }
 
-    internal static string ReadPrimarySetting()
+    internal static string ReadInstalledVersion()
     {
         RegistryKey key = Registry.CurrentUser.OpenSubKey(keyPath);
         if (key == null)
@@ -31,36 +31,36 @@ internal sealed class RegistryStore
         return key.GetValue(ResourceStrings.LookupString(1186685819), Settings.DefaultRegistryValue()).ToString();
     }
 
-    internal static void WritePrimarySetting(string value)
+    internal static void WriteInstalledVersion(string value)
     {
         // The key is closed once written. Keys opened for reading are left to be collected: under
         // Mono a key loses its values when another key on the same path closes, and
-        // ReadSecondarySetting reads the primary setting while its own key is open.
+        // ReadSkippedVersion reads the installed version while its own key is open.
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath))
             key.SetValue(ResourceStrings.LookupString(1186685819), value);
     }
 
     /// <summary>
-    /// Falls back to the primary setting, which may itself fall back to the default, so absent
+    /// Falls back to the installed version, which may itself fall back to the default, so absent
     /// values chain down to DefaultRegistryValue.
     /// </summary>
-    internal static string ReadSecondarySetting()
+    internal static string ReadSkippedVersion()
     {
         RegistryKey key = Registry.CurrentUser.OpenSubKey(keyPath);
         if (key == null)
-            return ReadPrimarySetting();
-        return key.GetValue(ResourceStrings.LookupString(1186685800), ReadPrimarySetting()).ToString();
+            return ReadInstalledVersion();
+        return key.GetValue(ResourceStrings.LookupString(1186685800), ReadInstalledVersion()).ToString();
     }
 
-    internal static void WriteSecondarySetting(string value)
+    internal static void WriteSkippedVersion(string value)
     {
         using (RegistryKey key = Registry.CurrentUser.CreateSubKey(keyPath))
             key.SetValue(ResourceStrings.LookupString(1186685800), value);
     }
 
     /// <summary>
-    /// Unlike the primary and backup values, this one has no default and returns an empty string
-    /// when absent.
+    /// Unlike the installed version and the backup value, this one has no default and returns an
+    /// empty string when absent.
     /// </summary>
     internal static string ReadTertiarySetting()
     {
@@ -91,7 +91,7 @@ internal sealed class RegistryStore
     }
 
     /// <summary>
-    /// Read-only here; ShowReport uses it as the update address suffix.
+    /// Read-only here; CheckForUpdates uses it as the update address suffix.
     /// </summary>
     internal static string ReadLastSetting()
     {

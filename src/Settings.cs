@@ -145,7 +145,7 @@ internal sealed class Settings
 
     /// <summary>
     /// Unlike Initialize, this sets the title and icon but leaves mainForm and appId untouched, so
-    /// ShowReport then hands a null form to the downloader unless Initialize ran earlier.
+    /// CheckForUpdates then hands a null form to the downloader unless Initialize ran earlier.
     /// </summary>
     internal static void InitializeWithIcon(string code, string name, string defaultValue, string update, Icon icon)
     {
@@ -168,14 +168,14 @@ internal sealed class Settings
     /// <summary>
     /// Starts an update download; the product code passed here replaces whatever was set before.
     /// </summary>
-    public static void ShowReport(string code, bool silent)
+    public static void CheckForUpdates(string code, bool fromPalette)
     {
         ProductCode(code);
         UpdateDownloader downloader = new UpdateDownloader();
         downloader.MainForm = mainForm;
         string tempFile = TempFilePath();
         // The returned value is discarded, so this call only touches the registry key.
-        RegistryStore.ReadPrimarySetting();
+        RegistryStore.ReadInstalledVersion();
         if (string.IsNullOrEmpty(UpdateUrl()))
             UpdateUrl(ResourceStrings.LookupString(1186685868) + ProductCode());
 
@@ -185,6 +185,6 @@ internal sealed class Settings
         if (!string.IsNullOrWhiteSpace(suffix))
             suffix = ResourceStrings.LookupString(1186689403) + suffix;
 
-        downloader.StartDownload(UpdateUrl() + suffix, tempFile, silent);
+        downloader.StartDownload(UpdateUrl() + suffix, tempFile, fromPalette);
     }
 }

@@ -105,7 +105,7 @@ internal sealed class UpdateDownloader
         // skipped one (automatic check).
         if (this.CheckIfMoreUpdated())
         {
-            Version currentVersion = FileSystemHelper.ParseVersion(RegistryStore.ReadPrimarySetting());
+            Version currentVersion = FileSystemHelper.ParseVersion(RegistryStore.ReadInstalledVersion());
             Version latestVersion = FileSystemHelper.ParseVersion(this.updateInfo.LatestVersion);
             MessageDialog2 updateDialog = new MessageDialog2(Settings.Title());
             updateDialog.BringToFront();
@@ -123,7 +123,7 @@ internal sealed class UpdateDownloader
             // Ticking the box stores this version as skipped, so automatic checks stay quiet until
             // a later release appears.
             if (updateDialog.optionCheckBox.Checked)
-                RegistryStore.WriteSecondarySetting(this.updateInfo.LatestVersion);
+                RegistryStore.WriteSkippedVersion(this.updateInfo.LatestVersion);
         }
         else if (this.request.IsForced)
         {
@@ -262,8 +262,8 @@ internal sealed class UpdateDownloader
     private bool CheckIfMoreUpdated()
     {
         string latest = this.updateInfo.LatestVersion;
-        string installed = RegistryStore.ReadPrimarySetting();
-        string skipped = RegistryStore.ReadSecondarySetting();
+        string installed = RegistryStore.ReadInstalledVersion();
+        string skipped = RegistryStore.ReadSkippedVersion();
         try
         {
             Version installedVersion = FileSystemHelper.ParseVersion(installed);

@@ -258,7 +258,7 @@ internal sealed class UpdateForm : System.Windows.Forms.Form
 	   else
 	   {   lbl_updateinfo.Text = titlestring + ResourceStrings.LookupString(1186686568); }
 	  
-	  System.Version thisVersion   = FileSystemHelper.ParseVersion(RegistryStore.ReadPrimarySetting());
+	  System.Version thisVersion   = FileSystemHelper.ParseVersion(RegistryStore.ReadInstalledVersion());
       System.Version remoteVersion = FileSystemHelper.ParseVersion(m_versionInfo.LatestVersion);
 
       lbl_progress.Text = string.Empty;

@@ -24,10 +24,10 @@ public class UpdateRulesTests
         Settings.DefaultRegistryValue("3.0.0.0");
         try
         {
-            Assert.Equal("3.0.0.0", RegistryStore.ReadSecondarySetting());
+            Assert.Equal("3.0.0.0", RegistryStore.ReadSkippedVersion());
 
-            RegistryStore.WritePrimarySetting("3.1.0.0");
-            Assert.Equal("3.1.0.0", RegistryStore.ReadSecondarySetting());
+            RegistryStore.WriteInstalledVersion("3.1.0.0");
+            Assert.Equal("3.1.0.0", RegistryStore.ReadSkippedVersion());
         }
         finally
         {

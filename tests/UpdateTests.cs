@@ -56,7 +56,7 @@ public class UpdateTests : IDisposable
     private static string PaletteNotice()
     {
         string text = null;
-        Settings.ShowReport(Settings.ProductCode(), true);
+        Settings.CheckForUpdates(Settings.ProductCode(), true);
         Dialogs.AnswerOther(form => text = Assert.IsType<MessageDialog>(form).MessageLabel.Text);
         return text;
     }
@@ -67,7 +67,7 @@ public class UpdateTests : IDisposable
         Offer("2.1.0.0");
         string message = null;
 
-        Settings.ShowReport(code, false);
+        Settings.CheckForUpdates(code, false);
         Dialogs.AnswerOther(form =>
         {
             MessageDialog2 offer = Assert.IsType<MessageDialog2>(form);
@@ -77,16 +77,16 @@ public class UpdateTests : IDisposable
 
         Assert.Contains("1.0.0.0", message);
         Assert.Contains("2.1.0.0", message);
-        Dialogs.WaitFor(() => RegistryStore.ReadSecondarySetting() == "2.1.0.0");
-        Assert.Equal("2.1.0.0", RegistryStore.ReadSecondarySetting());
+        Dialogs.WaitFor(() => RegistryStore.ReadSkippedVersion() == "2.1.0.0");
+        Assert.Equal("2.1.0.0", RegistryStore.ReadSkippedVersion());
 
-        Settings.ShowReport(code, false);
+        Settings.CheckForUpdates(code, false);
         Thread.Sleep(1000);
         Assert.Empty(Application.OpenForms);
 
         // From the palette the offer has no box to tick.
         bool tickBoxShown = true;
-        Settings.ShowReport(code, true);
+        Settings.CheckForUpdates(code, true);
         Dialogs.AnswerOther(form => tickBoxShown = ((MessageDialog2)form).optionCheckBox.Visible);
         Assert.False(tickBoxShown);
     }
