@@ -8,7 +8,7 @@ internal sealed class MessageDialog2 : System.Windows.Forms.Form
   internal int ResultValue;
  
    
-   private bool useNonModalForm =true;
+   private bool showCheckBox =true;
    // The check box's own state, shown as the designer lays it out: until the form is shown, its
    // Visible reads false whatever this is.
    private bool checkBoxShown =true;
@@ -56,9 +56,9 @@ internal sealed class MessageDialog2 : System.Windows.Forms.Form
       this.BringToFront();
       Icon = Settings.AppIcon();
       optionCheckBox.Text = ResourceStrings.LookupString(1186686342);
-     if(useNonModalForm != checkBoxShown)
+     if(showCheckBox != checkBoxShown)
       {
-         if(useNonModalForm)
+         if(showCheckBox)
          {
             this.Height += optionCheckBox.Height;
          }
@@ -66,8 +66,8 @@ internal sealed class MessageDialog2 : System.Windows.Forms.Form
          {
             this.Height -= optionCheckBox.Height;
          }
-         optionCheckBox.Visible = useNonModalForm;
-         checkBoxShown = useNonModalForm;
+         optionCheckBox.Visible = showCheckBox;
+         checkBoxShown = showCheckBox;
       }
    }
       
@@ -77,12 +77,10 @@ internal sealed class MessageDialog2 : System.Windows.Forms.Form
    }
    internal void SetMessage(string value)
    {
-         String strMessage  =value;
          int tmpHeight      = messageText.Height;
-         int tmpWidth       = messageText.Width;
          int tmpLeft        = this.Width - messageText.Left;
          
-         messageText.Text   = strMessage;
+         messageText.Text   = value;
      
          this.Height        = this.Height + (messageText.Height - tmpHeight);
          if (messageText.Width > tmpLeft)
@@ -92,17 +90,16 @@ internal sealed class MessageDialog2 : System.Windows.Forms.Form
    }
    internal bool GetShowCheckBox()
    {
-      return useNonModalForm;
+      return showCheckBox;
    }
    internal void SetShowCheckBox(bool value)
    {
-      this.useNonModalForm = value;
+      this.showCheckBox = value;
    }
 
   internal void SetCheckBoxText(string value)
    {
         
-         int tmpWidth      = optionCheckBox.Width;
          int tmpLeft       = this.Width - optionCheckBox.Left;
          
          optionCheckBox.Text   = value;
