@@ -204,12 +204,12 @@ internal sealed class RibbonBuilder
         }
 
         // Obtain LCID language and three-letter language name
-        CultureInfo alpha = new CultureInfo(SystemObjects.DynamicLinker.ProductLcid);
+        CultureInfo culture = new CultureInfo(SystemObjects.DynamicLinker.ProductLcid);
         // The three-letter Windows language name of the product's LCID picks the help documents,
         // e.g. LCID 1033 gives "ENU".
-        string lcmd = alpha.ThreeLetterWindowsLanguageName;
+        string languageName = culture.ThreeLetterWindowsLanguageName;
         HelpViewer.SetDefaultTitle(TabId + "REMOVERIBOTTONTAG");
-        HelpViewer.Documents = HelpViewer.FindDocuments(data.GetRawImages(), lcmd, "");
+        HelpViewer.Documents = HelpViewer.FindDocuments(data.GetRawImages(), languageName, "");
     }
 
     // Create a RibbonTool
@@ -233,26 +233,24 @@ internal sealed class RibbonBuilder
         // Hidden items stay on the ribbon but are greyed out rather than removed.
         button.IsEnabled = oItem.Visible();
 
-        RibbonButton newButton = button;
-
         // Additional logic for tooltip
         ImageSource imgSourceHelpImage = GetImage(oItem.HelpIconName(), oData, 0);
         // A tooltip that only repeats the label is treated as absent, so it isn't shown twice.
-        string str1 = oItem.Label().CompareTo(oItem.Tooltip()) == 0 ? null : oItem.Tooltip();
+        string tooltipText = oItem.Label().CompareTo(oItem.Tooltip()) == 0 ? null : oItem.Tooltip();
         // A tooltip is attached only when there is a help image or text beyond the label.
-        if (imgSourceHelpImage != null || str1 != null)
+        if (imgSourceHelpImage != null || tooltipText != null)
         {
             RibbonToolTip toolTip = new RibbonToolTip();
             toolTip.Command = "";
             toolTip.Title = oItem.Label();
-            toolTip.Content = str1;
+            toolTip.Content = tooltipText;
             toolTip.ExpandedContent = null;
             toolTip.ExpandedImage = imgSourceHelpImage;
-            newButton.ToolTip = toolTip;
+            button.ToolTip = toolTip;
 
         }
 
-        return newButton;
+        return button;
 
     }
 
