@@ -133,14 +133,14 @@ internal sealed class HelpViewer
                 string naamZonderExtensie = IO.Path.GetFileNameWithoutExtension(sleutel);
 
                 // bestandsnaam (alles behalve de laatste 4 tekens)
-                string talenCode = naamZonderExtensie.Substring(0, naamZonderExtensie.Length - 4).ToLower();
+                string basisnaam = naamZonderExtensie.Substring(0, naamZonderExtensie.Length - 4).ToLower();
                 // taalcode (de laatste 3 letters)
-                string deRest = naamZonderExtensie.Substring(talenCode.Length + 1, 3).ToUpper();
+                string taalcode = naamZonderExtensie.Substring(basisnaam.Length + 1, 3).ToUpper();
 
-                if (!bestandsnamen.Contains(talenCode))
-                    bestandsnamen.Add(talenCode);
-                if (!gevondenTalen.Contains(deRest))
-                    gevondenTalen.Add(deRest);
+                if (!bestandsnamen.Contains(basisnaam))
+                    bestandsnamen.Add(basisnaam);
+                if (!gevondenTalen.Contains(taalcode))
+                    gevondenTalen.Add(taalcode);
             }
         }
 
@@ -176,9 +176,9 @@ internal sealed class HelpViewer
             }
 
             // bekijk de talen die voorkomen
-            foreach (string deRest in gevondenTalen)
+            foreach (string taalcode in gevondenTalen)
             {
-                naam = string.Format("{0}.{1}{2}", basisnaam, deRest, extensie).ToLower();
+                naam = string.Format("{0}.{1}{2}", basisnaam, taalcode, extensie).ToLower();
                 // dan gebruiken we die
                 if (source.ContainsKey(naam))
                 {

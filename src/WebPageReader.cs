@@ -26,7 +26,7 @@ internal sealed class WebPageReader
 
     private static string ReadResponse(string sUri, bool isHttps)
     {
-        string end = string.Empty;
+        string text = string.Empty;
         // The callback is set process-wide on ServicePointManager, so it governs every later HTTPS
         // request in the process.
         if (isHttps)
@@ -37,7 +37,7 @@ internal sealed class WebPageReader
             using (WebResponse response = webRequest.GetResponse())
             {
                 using (Stream responseStream = response.GetResponseStream())
-                    end = new StreamReader(responseStream).ReadToEnd();
+                    text = new StreamReader(responseStream).ReadToEnd();
             }
         }
         catch (WebException ex1)
@@ -50,7 +50,7 @@ internal sealed class WebPageReader
                 {
                     HttpWebResponse httpWebResponse = (HttpWebResponse)response;
                     using (Stream responseStream = response.GetResponseStream())
-                        end = new StreamReader(responseStream).ReadToEnd();
+                        text = new StreamReader(responseStream).ReadToEnd();
                 }
             }
             else
@@ -61,6 +61,6 @@ internal sealed class WebPageReader
                 throw new Exception(message, ex1);
             }
         }
-        return end;
+        return text;
     }
 }
