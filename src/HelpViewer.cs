@@ -151,7 +151,9 @@ internal sealed class HelpViewer
         foreach (string basisnaam in bestandsnamen)
         {
             // check de standaard talen
-            string naam = string.Format("{0}.{1}{2}", basisnaam, talen, extensie).ToLower();
+            // The key keeps its own dot before the extension, so a leading dot of the extension is dropped:
+            // "" gives "naam.taal." and ".txt" gives "naam.taal.txt".
+            string naam = string.Format("{0}.{1}.{2}", basisnaam, talen, extensie.TrimStart('.')).ToLower();
             // hier is dan de gekozen taal "talen"
             if (source.ContainsKey(naam))
             {
@@ -159,7 +161,7 @@ internal sealed class HelpViewer
                 continue;
             }
 
-            naam = string.Format("{0}.{1}{2}", basisnaam, "nl", extensie).ToLower();
+            naam = string.Format("{0}.{1}.{2}", basisnaam, "nl", extensie.TrimStart('.')).ToLower();
             // hier is taal "nl"
             if (source.ContainsKey(naam))
             {
@@ -167,7 +169,7 @@ internal sealed class HelpViewer
                 continue;
             }
 
-            naam = string.Format("{0}.{1}{2}", basisnaam, "en", extensie).ToLower();
+            naam = string.Format("{0}.{1}.{2}", basisnaam, "en", extensie.TrimStart('.')).ToLower();
             // hier is taal "en"
             if (source.ContainsKey(naam))
             {
@@ -178,7 +180,7 @@ internal sealed class HelpViewer
             // bekijk de talen die voorkomen
             foreach (string taalcode in gevondenTalen)
             {
-                naam = string.Format("{0}.{1}{2}", basisnaam, taalcode, extensie).ToLower();
+                naam = string.Format("{0}.{1}.{2}", basisnaam, taalcode, extensie.TrimStart('.')).ToLower();
                 // dan gebruiken we die
                 if (source.ContainsKey(naam))
                 {

@@ -47,12 +47,14 @@ public class HelpViewerTests
     public void FindDocumentsTakesTheLanguageAskedThenDutchThenEnglishThenTheFirstFound()
     {
         byte[] enu = Text("enu"), nl = Text("nl"), en = Text("en"), deu = Text("deu"), esp = Text("esp");
-        Dictionary<string, byte[]> all = new Dictionary<string, byte[]> { { "a.enu.txt", enu }, { "a.nl.txt", nl }, { "a.deu.txt", deu } };
+        Dictionary<string, byte[]> all = new Dictionary<string, byte[]> { { "a.enu.", enu }, { "a.nl.", nl }, { "a.deu.", deu } };
 
-        Assert.Same(enu, HelpViewer.FindDocuments(all, "ENU", ".txt")["a"]);
-        Assert.Same(nl, HelpViewer.FindDocuments(all, "FRA", ".txt")["a"]);
-        Assert.Same(en, HelpViewer.FindDocuments(new Dictionary<string, byte[]> { { "a.deu.txt", deu }, { "a.en.txt", en } }, "FRA", ".txt")["a"]);
-        Assert.Same(deu, HelpViewer.FindDocuments(new Dictionary<string, byte[]> { { "a.deu.txt", deu }, { "a.esp.txt", esp } }, "FRA", ".txt")["a"]);
+        Assert.Same(enu, HelpViewer.FindDocuments(all, "ENU", "")["a"]);
+        Assert.Same(nl, HelpViewer.FindDocuments(all, "FRA", "")["a"]);
+        Assert.Same(en, HelpViewer.FindDocuments(new Dictionary<string, byte[]> { { "a.deu.", deu }, { "a.en.", en } }, "FRA", "")["a"]);
+        Assert.Same(deu, HelpViewer.FindDocuments(new Dictionary<string, byte[]> { { "a.deu.", deu }, { "a.esp.", esp } }, "FRA", "")["a"]);
+        // An extension given with its dot is not doubled.
+        Assert.Same(enu, HelpViewer.FindDocuments(new Dictionary<string, byte[]> { { "a.enu.txt", enu } }, "ENU", ".txt")["a"]);
     }
 
     [Fact]
